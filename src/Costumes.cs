@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Costumes : MonoBehaviour
+{
+    public string Name;
+
+    void Start() 
+    {
+        
+    }
+
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum GameMode
+{
+	Endless,
+	Classic,
+	Custom,
+	Advanture,
+	testing,
+}

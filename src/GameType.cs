@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum GameType
+{
+	Arcade,
+	ArtHeist,
+	NaughtsNCross,
+	Soccer,
+	Playground,
+	Escalator,
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum InputType
+{
+	Up,
+	Down,
+	Left,
+	Right,
+	A,
+	B,
+	C,
+}

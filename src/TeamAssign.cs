@@ -1,0 +1,118 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TeamAssign : MonoBehaviour
+{
+    [SerializeField]
+    GameObject refLeft, refRight,player1,player2,player3,player4;
+
+    Team[] teams;
+
+    GameObject[] players;
+
+    [SerializeField]
+    float[] positions;
+    bool[] playerReady;
+    void Start()
+    {
+        positions = new float[] {refLeft.GetComponent<RectTransform>().position.x, player1.GetComponent<RectTransform>().position.x, refRight.GetComponent<RectTransform>().position.x };
+
+        players = new GameObject[] { player1, player2, player3, player4 };
+
+        teams = new Team[] { Team.NoTeam, Team.NoTeam, Team.NoTeam, Team.NoTeam };
+
+        int i = 0;
+        int playerCount = 0;
+        foreach (bool b in Data.inst.isPlayersPlaying())
+        {
+            players[i].SetActive(b);
+            i++;
+            if(b)
+                playerCount++;
+        }
+
+        playerReady = new bool[(playerCount)];
+        for (int p = 0; p < playerCount; p++)
+        {
+            playerReady[p] = false;   
+        }
+    }
+
+    void Update()
+    {
+        if(InputManager.GetKeyDown(InputType.Right,0))
+        {
+            MovePlayer(0, 1);
+        }
+        if (InputManager.GetKeyDown(InputType.Left, 0))
+        {
+            MovePlayer(0, -1);
+        }
+        if (InputManager.GetKeyDown(InputType.A, 0))
+        {
+            ReadyUp(0);
+        }
+    }
+    /// <summary>
+    /// Sets a player as ready or not ready
+    /// </summary>
+    /// <param name="playerID">player number</param>
+    void ReadyUp(int playerID)
+    {
+        if (teams[playerID] != Team.NoTeam)
+        {
+            playerReady[playerID] = !playerReady[playerID];
+        }
+
+        if (playerReady[playerID])
+            CheckIfAllReady();
+    }
+
+    /// <summary>
+    /// Checks if everyone is ready
+    /// </summary>
+    void CheckIfAllReady()
+    {
+        print("checking " + playerReady.Length);
+        foreach (bool b in playerReady)
+        {
+            if (!b)
+            {
+                print("Nope");
+                return;
+            }
+        }
+
+        print("EVERYONE IS READY!");
+        EveryoneReady();
+
+
+    }
+    /// <summary>
+    /// Moves a players in certain directions if allowed
+    /// </summary>
+    /// <param name="playerID">player number</param>
+    /// <param name="direction"> direction +,- +(right or up) -(left or down)</param>
+    void MovePlayer(int playerID, int direction)
+    {
+        // checks if the move is allowed and player is not ready
+        if ((teams[playerID] == Team.Right && direction > 0) ||
+            (teams[playerID] == Team.Left && direction < 0) ||
+            playerReady[playerID])
+            return;
+
+        //moves the player in certail horizontal or verticle directions
+        teams[playerID] += direction;
+
+        players[playerID].GetComponent<RectTransform>().position = new Vector3(positions[((int)teams[playerID])] , players[playerID].GetComponent<RectTransform>().position.y);
+    }
+    /// <summary>
+    /// if everyone has completed the team setup start next scene
+    /// </summary>
+    void EveryoneReady()
+    {
+        Data.inst.playerTeams = teams;
+    }
+
+    
+}
