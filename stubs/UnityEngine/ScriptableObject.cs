@@ -1,0 +1,10 @@
+// Stands in for Unity's engine: a data asset.
+using System;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
+    }
+}
