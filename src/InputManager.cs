@@ -18,6 +18,19 @@ public class InputManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// True when any joined player's device reports the key; empty or left slots are skipped.
+    /// </summary>
+    public static bool GetKeyDown(InputType type)
+    {
+        foreach (IInputDevice input in inputs)
+        {
+            if (input != null && input.GetKeyDown(type))
+                return true;
+        }
+        return false;
+    }
+
     public static bool GetKeyDown(InputType type, int playerID) { return inputs[playerID].GetKeyDown(type); }
     public static bool GetKey(InputType type, int playerID) { return inputs[playerID].GetKey(type); }
     
