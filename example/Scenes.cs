@@ -72,7 +72,7 @@ namespace Example
             GameObject start = Obj("GameStart");
             start.Add<GameStart>("inputRings", 8, "inputSpeed", 10f, "inputExtensionRange", new Vector2(0.2f, 0.4f), "inputMass", 1f,
                 "inputMassAnchor", 10f, "inputMassPicked", 0.5f, "inputDrag", 1f, "inputDragAnchor", 10f, "inputAngularDrag", 1f, "inputAngularDragAnchor", 10f,
-                "inputSpringiness", 1000f, "inputWalkForce", 1f, "inputWalkHeight", 5f, "inputRiseForce", 3f, "inputDamper", 5f,
+                "inputSpringiness", 5000f, "inputWalkForce", 1f, "inputWalkHeight", 5f, "inputRiseForce", 3f, "inputDamper", 50f,
                 "inputArcHeight", 1f, "inputArcLength", 3f, "inputArcDownForce", 2f);
             start.Add<MasterReferences>();
             start.Add<SlinkySpawn>("SlinkyPrefab", Assets.slinky, "Costumes", Assets.costumes,
