@@ -27,7 +27,7 @@ public class EndGameManager : MonoBehaviour
                     btnNextGame.gameObject.SetActive(Data.inst.gameCounter < Data.inst.selectedGames.Count - 1);
                 break;
             case GameMode.Classic:
-                    btnNextGame.gameObject.SetActive(Data.inst.gameCounter < Data.totoalGameType);
+                    btnNextGame.gameObject.SetActive(Data.inst.gameCounter < Data.totoalGameType - 1);
                 break;
         }
     }

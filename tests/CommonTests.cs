@@ -43,6 +43,8 @@ public class CommonTests
         Assert.Equal(2, Loop.Down(3, 0));
         Assert.Equal(1, Loop.UpLine(10, 6, 5));
         Assert.Equal(8, Loop.DownLine(10, 3, 5));
+        Assert.Equal(1, Loop.DownLine(6, 1, 5));
+        Assert.Equal(4, Loop.UpLine(6, 4, 5));
 
         Assert.Equal(50f, 5f.Map(0, 10, 0, 100));
         Assert.Equal(4, Math.Abs(4.WithRandomSign()));

@@ -336,7 +336,7 @@ namespace CommonList
         }
         public static int DownLine(int max , int current  , int lineWidth)
         {
-            if(current + lineWidth > max)
+            if(current + lineWidth >= max)
             {
               return current;
             }

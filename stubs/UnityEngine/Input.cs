@@ -17,7 +17,13 @@ namespace UnityEngine
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         /// <summary>Not part of Unity's API: the host presses or releases a key, a virtual button or sets an axis.</summary>
-        public static void SetKey(KeyCode key, bool pressed) { if (pressed) held.Add(key); else held.Remove(key); }
+        public static void SetKey(KeyCode key, bool pressed)
+        {
+            if (pressed) held.Add(key);
+            else held.Remove(key);
+            // Released between frames, so the next press goes down again.
+            if (!pressed) heldLastFrame.Remove(key);
+        }
         public static void SetButton(string buttonName, bool pressed) { if (pressed) buttons.Add(buttonName); else buttons.Remove(buttonName); }
         public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
