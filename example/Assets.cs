@@ -96,7 +96,7 @@ namespace Example
 
         static GameObject Slinky()
         {
-            GameObject node = Obj("SlinkyNode").Scaled(0.5f, 0.2f, 0.5f).Box().Art(Color.white);
+            GameObject node = Obj("SlinkyNode").Box(0.5f, 0.2f, 0.5f).Art(Color.white);
             node.tag = "Slinky";
             node.layer = Grabbable;
             node.Add<Grabbable>();
@@ -105,7 +105,7 @@ namespace Example
             node.Add<SlinkyNodeController>();
             node.Add<SlinkyNodePhysics>();
             node.Add<SlinkyNodeSensor>();
-            Obj("Ring", node.transform).Art(Color.white);
+            Obj("Ring", node.transform).Scaled(0.5f, 0.2f, 0.5f).Art(Color.white);
 
             GameObject root = Obj("Slinky");
             root.Add<SlinkyReferences>();

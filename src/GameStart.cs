@@ -55,7 +55,7 @@ public class GameStart : MonoBehaviour
                 if (Data.inst.playerInputDeviceIDs[i] != -1)
                 {
                     Slinky.SlinkyDataSet slinkyDataSet = NewSlinkySetupData();
-                    slinkyDataSet.PlayerID = i;
+                    slinkyDataSet.PlayerID = i + 1;
                     Master.SlinkySpawner.Spawn(slinkyDataSet);
                 }
             }

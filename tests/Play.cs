@@ -14,6 +14,25 @@ static class Play
         Host.Start(scene);
     }
 
+    /// <summary>Joins the players from the lobby (layouts 0 to 3), readies them and loads the game in Custom mode.</summary>
+    public static void Lobby(GameType game, int players)
+    {
+        Start("MainMenu");
+        string[] joins = { "E", "O", "Return", "Alpha0" };
+        for (int ready = 0; ready < 2; ready++)
+        {
+            for (int i = 0; i < players; i++) Do(joins[i]);
+            Do("wait 1");
+        }
+        Data.inst.StartGameMode(GameMode.Custom, new System.Collections.Generic.List<GameType> { game });
+        Do("wait 1");
+    }
+
+    public static SlinkyController Slinky(int player)
+    {
+        return Find<SlinkyController>("Slinky(Clone)" + player);
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (string command in commands) Host.Do(command);
