@@ -60,6 +60,7 @@ public class FadeOutScript : MonoBehaviour
     }
 
     void DestroySelf() {
+        Destroy(gameObject);
     }
 
     public void StartFading()

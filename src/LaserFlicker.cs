@@ -37,6 +37,7 @@ public class LaserFlicker : BreakableController
     }
 
     void TurnOnLasers() {
+        if (!checking) return;
         foreach (AH_LaserWire laser in lasers) {
             laser.LaserChange(true);
         }
