@@ -7,7 +7,5 @@ namespace UnityEngine
         public Vector3 relativeVelocity { get; internal set; }
 
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 }

@@ -50,7 +50,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return m_Components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return m_Components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return m_Components.OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>()
@@ -60,12 +59,6 @@ namespace UnityEngine
             foreach (Transform child in transform)
                 if (child.gameObject.m_Active && (found = child.gameObject.GetComponentInChildren<T>()) != null) return found;
             return default(T);
-        }
-        public T[] GetComponentsInChildren<T>()
-        {
-            var all = new List<T>(GetComponents<T>());
-            foreach (Transform child in transform) all.AddRange(child.gameObject.GetComponentsInChildren<T>());
-            return all.ToArray();
         }
         public T GetComponentInParent<T>()
         {

@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        internal readonly HashSet<string> keywords = new HashSet<string>();
+        readonly HashSet<string> keywords = new HashSet<string>();
 
         public Material(Shader shader) { this.shader = shader; name = shader ? shader.name : ""; }
         public Material(Material source)
@@ -27,13 +27,10 @@ namespace UnityEngine
         public Color GetColor(string name) { return colors.TryGetValue(name, out Color c) ? c : Color.white; }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out float f) ? f : 0; }
-        public float GetFloat(int nameID) { return GetFloat(Shader.names[nameID]); }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public void SetFloat(int nameID, float value) { SetFloat(Shader.names[nameID], value); }
-        public int GetInt(string name) { return (int)GetFloat(name); }
         public void SetInt(string name, int value) { SetFloat(name, value); }
         public void EnableKeyword(string keyword) { keywords.Add(keyword); }
         public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 }

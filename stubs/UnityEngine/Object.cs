@@ -36,7 +36,6 @@ namespace UnityEngine
         {
             if (!ReferenceEquals(obj, null)) Engine.destroyQueue.Add((obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -56,7 +55,6 @@ namespace UnityEngine
             found.Reverse();
             return found.ToArray();
         }
-        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().LastOrDefault(); }
     }
 
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }

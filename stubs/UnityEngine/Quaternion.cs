@@ -33,7 +33,6 @@ namespace UnityEngine
                 else { ey = Math.Atan2(-m20, m00); ez = 0; }
                 return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
             }
-            set { this = Euler(value); }
         }
         static float Degrees(double radians) { return Mathf.Repeat((float)(radians * 180 / Math.PI), 360); }
 

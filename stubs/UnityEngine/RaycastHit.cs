@@ -8,6 +8,5 @@ namespace UnityEngine
         public Collider collider;
 
         public Transform transform { get { return collider ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
     }
 }

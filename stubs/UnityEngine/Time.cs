@@ -3,12 +3,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public const float step = 0.02f;
+        const float step = 0.02f;
 
         public static float time { get { return Engine.frame * step; } }
         public static float deltaTime { get { return step; } }
         public static float fixedDeltaTime { get { return step; } }
-        public static float realtimeSinceStartup { get { return time; } }
         public static int frameCount { get { return Engine.frame; } }
     }
 }
