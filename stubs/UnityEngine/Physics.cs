@@ -11,7 +11,7 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~4;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-        static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         internal static void Reset()
         {
@@ -19,7 +19,7 @@ namespace UnityEngine
             touching.Clear();
         }
 
-        static IEnumerable<T> Live<T>() where T : Component
+        static List<T> Live<T>() where T : Component
         {
             return Engine.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.m_Components.OfType<T>()).ToList();
         }
@@ -31,16 +31,17 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            List<Rigidbody> bodies = Live<Rigidbody>().ToList();
+            List<Rigidbody> bodies = Live<Rigidbody>();
             var hitSpeed = bodies.ToDictionary(b => b, b => b.velocity);
             List<Collider> colliders = Colliders();
             var owner = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
-            for (int i = 0; i < Substeps; i++) Substep(bodies, colliders, owner, Time.fixedDeltaTime / Substeps);
+            List<Joint> joints = Live<Joint>();
+            for (int i = 0; i < Substeps; i++) Substep(bodies, joints, colliders, owner, Time.fixedDeltaTime / Substeps);
             foreach (Rigidbody body in bodies) body.m_Acceleration = body.m_AngularAcceleration = Vector3.zero;
             Contacts(Colliders(), owner, hitSpeed);
         }
 
-        static void Substep(List<Rigidbody> bodies, List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, float dt)
+        static void Substep(List<Rigidbody> bodies, List<Joint> joints, List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, float dt)
         {
             foreach (Rigidbody body in bodies.Where(b => b && !b.isKinematic))
             {
@@ -49,7 +50,7 @@ namespace UnityEngine
                 body.angularVelocity = w.magnitude > body.maxAngularVelocity ? w.normalized * body.maxAngularVelocity : w;
             }
 
-            foreach (SpringJoint spring in Live<SpringJoint>()) Pull(spring, dt);
+            foreach (SpringJoint spring in joints.OfType<SpringJoint>()) if (spring) Pull(spring, dt);
 
             foreach (Rigidbody body in bodies.Where(b => b && !b.isKinematic))
             {
@@ -58,7 +59,7 @@ namespace UnityEngine
                 if (w.magnitude > 1e-6f) body.transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * 180 / Mathf.PI, w) * body.transform.rotation;
             }
 
-            foreach (Joint joint in Live<Joint>().Where(j => !(j is SpringJoint))) Hold(joint, dt);
+            foreach (Joint joint in joints) if (joint && !(joint is SpringJoint)) Hold(joint, dt);
 
             foreach (Collider c in colliders)
             {
@@ -146,7 +147,7 @@ namespace UnityEngine
         static void Contacts(List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, Dictionary<Rigidbody, Vector3> hitSpeed)
         {
             foreach (Collider c in colliders) if (!owner.ContainsKey(c)) owner[c] = c.attachedRigidbody;
-            var now = new Dictionary<(Collider, Collider), bool>();
+            var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
@@ -155,18 +156,18 @@ namespace UnityEngine
                     if ((ra == null && rb == null) || ra == rb) continue;
                     Bounds bounds = a.bounds;
                     bounds.size += Vector3.one * 0.002f;
-                    if (bounds.Intersects(b.bounds)) now[(a, b)] = true;
+                    if (bounds.Intersects(b.bounds)) now.Add((a, b));
                 }
             var previous = touching;
             touching = now;
-            foreach (var pair in now.Keys)
+            foreach (var pair in now)
             {
                 Vector3 va = Speed(owner[pair.Item1], hitSpeed), vb = Speed(owner[pair.Item2], hitSpeed);
-                string message = previous.ContainsKey(pair) ? "OnCollisionStay" : "OnCollisionEnter";
+                string message = previous.Contains(pair) ? "OnCollisionStay" : "OnCollisionEnter";
                 Send(pair.Item1, message, pair.Item2, va - vb);
                 Send(pair.Item2, message, pair.Item1, vb - va);
             }
-            foreach (var pair in previous.Keys.Where(p => !now.ContainsKey(p)))
+            foreach (var pair in previous.Where(p => !now.Contains(p)))
             {
                 Send(pair.Item1, "OnCollisionExit", pair.Item2, Vector3.zero);
                 Send(pair.Item2, "OnCollisionExit", pair.Item1, Vector3.zero);
