@@ -1,4 +1,5 @@
 // The host's part: the nine scenes in build order, each made as the editor's scene holds it.
+using System.Collections.Generic;
 using UnityEngine;
 using static Example.Make;
 
@@ -99,8 +100,8 @@ namespace Example
         {
             Game();
             NC_Spawner spawner = Obj("Spawner").Add<NC_Spawner>("_maxPlaceables", 10, "_spawnInbetweenTime", 2f,
-                "_spawnPoints", new System.Collections.Generic.List<Vector3> { new Vector3(-2, 6, 4), new Vector3(0, 6, 6), new Vector3(2, 6, 8) });
-            var pours = new System.Collections.Generic.List<GameObject>();
+                "_spawnPoints", new List<Vector3> { new Vector3(-2, 6, 4), new Vector3(0, 6, 6), new Vector3(2, 6, 8) });
+            var pours = new List<GameObject>();
             for (int i = 0; i < 3; i++)
             {
                 GameObject pour = Obj("PourPoint" + (i + 1), spawner.transform, i * 2 - 2, 7, i * 2 + 4);
@@ -155,7 +156,7 @@ namespace Example
             {
                 GameObject escalator = Obj("Escalator" + (i + 1), null, i * 2 - 3, 0, 1);
                 var steps = new Transform[8];
-                for (int s = 0; s < steps.Length; s++) steps[s] = Instantiate(Assets.step, escalator.transform, s * 0.5f, s);
+                for (int s = 0; s < steps.Length; s++) steps[s] = Step(escalator.transform, s * 0.5f, s);
                 escalators[i] = escalator.Add<global::Escalator>("steps", steps, "stepToSpawn", Assets.step);
             }
             Obj("EscBoardController").Add<Esc_BoardController>("warmUpTime", 3f, "escSpeedMin", 1f, "escSpeedMax", 4f, "shuntTime", 2f, "shuntIntensity", 1.5f,
@@ -164,9 +165,9 @@ namespace Example
                 "camGuy", Cameras<CM_FollowOnZY>("maxYPos", 5f, "offSet", new Vector3(0, 3, -6), "baseRotation", new Vector3(20, 0, 0), "maxXRot", 5f));
         }
 
-        static Transform Instantiate(GameObject prefab, Transform parent, float y, float z)
+        static Transform Step(Transform escalator, float y, float z)
         {
-            Transform copy = Object.Instantiate(prefab, parent).transform;
+            Transform copy = Object.Instantiate(Assets.step, escalator).transform;
             copy.localPosition = new Vector3(0, y, z);
             return copy;
         }
