@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool done;
         internal int resumeFrame;
         internal float resumeTime;
-        internal Coroutine waitingFor;
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -30,15 +29,12 @@ namespace UnityEngine
             if (!more) { done = true; return; }
             resumeFrame = Time.frameCount + 1;
             resumeTime = 0;
-            waitingFor = null;
             object current = routine.Current;
             if (current is WaitForSeconds w) resumeTime = Time.time + w.seconds;
             else if (current is WaitForSecondsRealtime r) resumeTime = Time.time + r.seconds;
-            else if (current is Coroutine c) waitingFor = c;
-            else if (current is IEnumerator nested) waitingFor = Start(owner, nested, null);
         }
 
-        internal bool Ready { get { return Time.frameCount >= resumeFrame && Time.time >= resumeTime && (waitingFor == null || waitingFor.done); } }
+        internal bool Ready { get { return Time.frameCount >= resumeFrame && Time.time >= resumeTime; } }
     }
 
     public class YieldInstruction { }
