@@ -99,6 +99,7 @@ public class Data : MonoBehaviour
     {
         this.gameMode = gameMode;
         this.selectedGames = selectedGames;
+        gameCounter = 0;
 
         SceneManager.LoadScene(GetSceneName());
     }

@@ -53,11 +53,15 @@ public class LobbyManager : MonoBehaviour
         }
 
 		Data.inst.isTesting = false;
+		// Back from a game, the lobby starts empty, as a MainMenu start does.
+		Data.inst.playerInputDeviceIDs = new int[] { -1, -1, -1, -1 };
+		Data.inst.scores = new int[4];
+		InputManager.inputs = new IInputDevice[4];
 	}
 
     void Update () {
 
-		if (GetAKeyDown(out int id) && tryFindUnusedPlayerID(out int unusedPlayerID))
+		if (tryFindUnusedPlayerID(out int unusedPlayerID) && GetAKeyDown(out int id))
 		{
 			Data.inst.playerInputDeviceIDs[unusedPlayerID] = id;
 

@@ -20,6 +20,9 @@ public class MenuTests
         Assert.Equal(new[] { 1, 0, -1, -1 }, Data.inst.playerInputDeviceIDs);
         Assert.True(Active("PlayerPanel1") && Active("PlayerPanel2") && !Active("PlayerPanel3"));
         Assert.Equal(KeyCode.O, ((InputByKeyboard)InputManager.inputs[0]).keyBoardInput.a);
+        // A pad pressing A in a full lobby joins once a slot is free.
+        Play.Do("Return", "Alpha0", "Joystick1Button0", "U", "U", "wait 1", "Joystick1Button0");
+        Assert.Equal(new[] { 4, 0, 2, 3 }, Data.inst.playerInputDeviceIDs);
         Play.NoErrors();
     }
 
@@ -120,6 +123,16 @@ public class MenuTests
         Assert.Equal("ArtHeist", Scene);
         Assert.Single(Object.FindObjectsOfType<Data>());
         Assert.Single(Object.FindObjectsOfType<TempGameManager>());
+
+        // Menu opens a fresh lobby, and the next mode starts at its first game.
+        Play.Do("click End", "wait 1", "click Menu", "wait 2");
+        Assert.Equal(new[] { -1, -1, -1, -1 }, Data.inst.playerInputDeviceIDs);
+        Assert.Equal(new int[4], Data.inst.scores);
+        Assert.All(InputManager.inputs, Assert.Null);
+        Data.inst.StartGameMode(GameMode.Custom, new List<GameType> { GameType.Soccer });
+        Play.Do("wait 1");
+        Assert.Equal("Soccer", Scene);
+        Assert.Equal(0, Data.inst.gameCounter);
     }
 
     [Theory]
