@@ -32,7 +32,7 @@ namespace Example
                 case "wait": Engine.Frames(int.Parse(words[1])); break;
                 case "axis": Input.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); break;
                 case "click": Click(words[1]); break;
-                case "show": Console.Write(Inspector.Show(words.Length > 1 ? words[1] : null)); break;
+                case "show": Console.Write(Inspector.Show(words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : null)); break;
                 case "quit": quit = true; break;
                 default: Hold(words[0].Split('+'), words.Length > 1 ? int.Parse(words[1]) : 1); break;
             }

@@ -61,7 +61,7 @@ namespace Example
             {
                 if (t.Namespace != null && t.Namespace.StartsWith("UnityEngine"))
                 {
-                    foreach (PropertyInfo p in t.GetProperties(Declared).Where(p => p.GetMethod != null && p.GetMethod.IsPublic && p.GetIndexParameters().Length == 0 && !p.Name.StartsWith("material")))
+                    foreach (PropertyInfo p in t.GetProperties(Declared).Where(p => p.GetMethod != null && p.GetMethod.IsPublic && p.GetIndexParameters().Length == 0 && p.PropertyType != typeof(Material) && p.PropertyType != typeof(Material[])))
                         yield return p.Name + "=" + Value(p.GetValue(c));
                 }
                 else
@@ -70,9 +70,17 @@ namespace Example
                         yield return f.Name + "=" + Value(f.GetValue(c));
                 }
             }
+            if (c is Renderer renderer) yield return "materials=" + Value(typeof(Renderer).GetField("m_Materials", Declared).GetValue(renderer));
             if (c is Animator animator)
                 foreach (var parameter in (System.Collections.Generic.Dictionary<string, object>)typeof(Animator).GetField("parameters", Declared).GetValue(animator))
                     yield return parameter.Key + "=" + Value(parameter.Value);
+        }
+
+        /// <summary>A material's named colours or floats, as name=value.</summary>
+        static System.Collections.Generic.IEnumerable<string> Named(Material m, string field)
+        {
+            foreach (DictionaryEntry entry in (IDictionary)typeof(Material).GetField(field, Declared).GetValue(m))
+                yield return entry.Key + "=" + Value(entry.Value);
         }
 
         static string Value(object v)
@@ -80,7 +88,7 @@ namespace Example
             switch (v)
             {
                 case null: return "null";
-                case Material m: return m ? m.name + " " + m.color : "null";
+                case Material m: return m ? m.name + " " + string.Join(" ", Named(m, "colors").Concat(Named(m, "floats"))) : "null";
                 case UnityEngine.Object o: return o ? o.name : "null";
                 case string s: return "\"" + s + "\"";
                 case float f: return f.ToString("0.###", CultureInfo.InvariantCulture);

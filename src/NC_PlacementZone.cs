@@ -30,6 +30,8 @@ public class NC_PlacementZone : Base_PlacementZone
     public override void WipeCall()
     {
         _fillReturn = BoardPlace.BoardFill.none;
+        // A wiped piece frees its room in the spawner, as a dying piece does.
+        _currentKey.GetComponent<PlaceableObj>().OnDeath();
     }
 
     /// <summary>

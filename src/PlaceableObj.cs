@@ -117,7 +117,7 @@ public class PlaceableObj : MonoBehaviour
         _howIFeel = Condition.Stable;
     }
 
-    void OnDeath()
+    public void OnDeath()
     {
         // Needs mySpawner from AssignSpawner, which NC_Spawner.Spawn sets.
         mySpawner.ReportHealth(_myTransform.gameObject);

@@ -229,6 +229,26 @@ public class MinigameTests
         Assert.True(piece == null && Zone("Zone11")._currentKey == null);
     }
 
+    [Fact]
+    public void AWinWipesThePiecesAndFreesTheirRoomInTheSpawner()
+    {
+        Play.Start("NaughtsNCross");
+        Play.Do("wait 1");
+        Spawner.Spawn(new Vector3(0, 1, 6));
+        for (int i = 0; i < 9; i++) Spawner.Spawn(new Vector3(-5, 1, -5));
+        Play.Do("wait 40");
+        Assert.False(Spawner.canSpawn);
+        NC_BoardManager board = Play.Find<NC_BoardManager>("BoardManager");
+        BoardPlace.BoardFill fill = Play.Get<BoardPlace[,]>(board, "_board")[1, 1].piece;
+        board.PlacementUpdate(fill, new[] { 1, 0 });
+        board.PlacementUpdate(fill, new[] { 1, 2 });
+        Play.Do("wait 1");
+        Assert.Equal(9, Pieces.Length);
+        Assert.True(Spawner.canSpawn);
+        Play.Do("wait 400");
+        Assert.Equal(10, Pieces.Length);
+    }
+
     [Theory]
     [InlineData(20, 0, false)]
     [InlineData(0, 0.7f, false)]
