@@ -90,13 +90,14 @@ namespace Example
             GameObject costume = Obj(name);
             costume.Add<Costumes>("Name", name);
             costume.Add<CostumeController>("attachMode", mode, "costumeHeight", height);
-            Obj("Model", costume.transform, 0, 0.2f, 0).Scaled(0.3f, 0.3f, 0.3f).Art(Color.yellow);
+            // Worn at the side of the ring, clear of the rings above and below it.
+            Obj("Model", costume.transform, 0.35f, 0, 0).Scaled(0.2f, 0.2f, 0.2f).Art(Color.yellow);
             return costume;
         }
 
         static GameObject Slinky()
         {
-            GameObject node = Obj("SlinkyNode").Box(0.5f, 0.2f, 0.5f).Art(Color.white);
+            GameObject node = Obj("SlinkyNode").Box(0.3f, 0.2f, 0.3f).Art(Color.white);
             node.tag = "Slinky";
             node.layer = Grabbable;
             node.Add<Grabbable>();
@@ -105,7 +106,7 @@ namespace Example
             node.Add<SlinkyNodeController>();
             node.Add<SlinkyNodePhysics>();
             node.Add<SlinkyNodeSensor>();
-            Obj("Ring", node.transform).Scaled(0.5f, 0.2f, 0.5f).Art(Color.white);
+            Obj("Ring", node.transform).Scaled(0.3f, 0.2f, 0.3f).Art(Color.white);
 
             GameObject root = Obj("Slinky");
             root.Add<SlinkyReferences>();

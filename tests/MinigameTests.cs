@@ -74,7 +74,7 @@ public class MinigameTests
         Play.Do("wait 5");
         SlinkyController s = Play.Slinky(1);
         GameObject vase = GameObject.Find(name);
-        MoveTopNodeTo(s, vase.transform.position + new Vector3(0, 0, 0.8f));
+        MoveTopNodeTo(s, vase.transform.position + new Vector3(0, 0, 0.7f));
         s.TopNode.Master.Physics.Rigid.velocity = new Vector3(0, 0, -speed);
         Play.Do("wait 5");
         Assert.True(vase != null);

@@ -43,6 +43,7 @@ namespace UnityEngine
 
         static void Substep(List<Rigidbody> bodies, List<Joint> joints, List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, float dt)
         {
+            HashSet<(Rigidbody, Rigidbody)> linked = Linked(joints);
             foreach (Rigidbody body in bodies.Where(b => b && !b.isKinematic))
             {
                 body.velocity = (body.velocity + ((body.useGravity ? gravity : Vector3.zero) + body.m_Acceleration) * dt) * Mathf.Max(0, 1 - body.drag * dt);
@@ -61,13 +62,34 @@ namespace UnityEngine
 
             foreach (Joint joint in joints) if (joint && !(joint is SpringJoint)) Hold(joint, dt);
 
-            foreach (Collider c in colliders)
+            for (int i = 0; i < colliders.Count; i++)
             {
+                Collider c = colliders[i];
                 Rigidbody body = owner[c];
                 if (!c || body == null || body.isKinematic || c.isTrigger) continue;
-                foreach (Collider wall in colliders)
-                    if (wall && owner[wall] == null && !wall.isTrigger) PushOut(body, c, wall);
+                for (int j = 0; j < colliders.Count; j++)
+                {
+                    Collider other = colliders[j];
+                    if (!other || other.isTrigger) continue;
+                    Rigidbody otherBody = owner[other];
+                    if (otherBody == null || otherBody.isKinematic) PushOut(body, c, other, null);
+                    else if (j > i && otherBody != body && !linked.Contains((body, otherBody))) PushOut(body, c, other, otherBody);
+                }
             }
+        }
+
+        // Bodies that a joint links, both ways round: Unity's joints leave their pair uncollided.
+        static HashSet<(Rigidbody, Rigidbody)> Linked(List<Joint> joints)
+        {
+            var linked = new HashSet<(Rigidbody, Rigidbody)>();
+            foreach (Joint joint in joints)
+            {
+                Rigidbody body = joint.GetComponent<Rigidbody>();
+                if (!body || !joint.connectedBody) continue;
+                linked.Add((body, joint.connectedBody));
+                linked.Add((joint.connectedBody, body));
+            }
+            return linked;
         }
 
         static Vector3 Anchor(Joint joint) { return joint.connectedBody ? joint.connectedBody.position : Vector3.zero; }
@@ -117,7 +139,8 @@ namespace UnityEngine
         }
 
         // Moves the body out of the wall along the shallowest axis and drops its velocity into that face.
-        static void PushOut(Rigidbody body, Collider mine, Collider wall)
+        // Against another body the push is shared by mass, and both keep their common speed along that axis.
+        static void PushOut(Rigidbody body, Collider mine, Collider wall, Rigidbody other)
         {
             Bounds a = mine.bounds, b = wall.bounds;
             Vector3 push = Vector3.zero;
@@ -128,6 +151,21 @@ namespace UnityEngine
                 if (up <= 0 || down <= 0) return;
                 float depth = Mathf.Min(up, down);
                 if (depth < best) { best = depth; push = Set(Vector3.zero, axis, up < down ? up : -down); }
+            }
+            if (other != null)
+            {
+                float share = other.mass / (body.mass + other.mass);
+                body.transform.position += push * share;
+                other.transform.position -= push * (1 - share);
+                for (int axis = 0; axis < 3; axis++)
+                {
+                    float speed = Get(body.velocity, axis), otherSpeed = Get(other.velocity, axis);
+                    if (Get(push, axis) * (speed - otherSpeed) >= 0) continue;
+                    float common = speed * (1 - share) + otherSpeed * share;
+                    body.velocity = Set(body.velocity, axis, common);
+                    other.velocity = Set(other.velocity, axis, common);
+                }
+                return;
             }
             body.transform.position += push;
             Vector3 v = body.velocity;
