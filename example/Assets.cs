@@ -99,7 +99,6 @@ namespace Example
         {
             GameObject node = Obj("SlinkyNode").Box(0.3f, 0.2f, 0.3f).Art(Color.white);
             node.tag = "Slinky";
-            node.layer = Grabbable;
             node.Add<Grabbable>();
             node.Add<SlinkyNodeReferences>();
             node.Add<SlinkyNodeData>();

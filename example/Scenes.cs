@@ -144,6 +144,9 @@ namespace Example
             crate.layer = Assets.Grabbable;
             crate.Add<Rigidbody>();
             crate.Add<Grabbable>();
+            GameObject ledge = Obj("Ledge", null, -3, 0.1f, -2.5f).Scaled(2, 0.2f, 2).Box().Art(Color.gray);
+            ledge.tag = "HSurface";
+            ledge.Add<Rigidbody>("isKinematic", true);
             Cameras<CM_FollowOnX>("refPoint", new Vector3(0, 6, -8), "minDist", 2f, "maxDist", 8f);
         }
 

@@ -193,7 +193,12 @@ public class SlinkyNodeSensor : MonoBehaviour
 			Master.SlinkyMaster.Data.GrabbedObject = hitData.HitObj.GetComponent<Grabbable>();
 			Master.SlinkyMaster.Data.GrabbedObject.Grab(Master.SlinkyMaster.Controller, Master.Physics.Rigid);
 
-			if(hitData.HitObj.isSlinky()) hitData.HitObj.transform.parent.GetComponent<SlinkyController>().BreakFree();
+			if(hitData.HitObj.isSlinky())
+			{
+				SlinkyController grabbed = hitData.HitObj.transform.parent.GetComponent<SlinkyController>();
+				grabbed.BreakFree();
+				grabbed.PickedUp();
+			}
 		}
 	}
 	#region MagnetPoint.

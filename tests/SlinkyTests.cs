@@ -58,10 +58,15 @@ public class SlinkyTests
         Play.Do("wait 26");
         Assert.True(s.AllowAttach);
 
+        // Walking onto the ledge hinges that end to the ledge's body, and it walks on.
         Play.Start("Playground");
-        GameObject.Find("Floor").tag = "HSurface";
-        Play.Do("wait 2");
-        Assert.NotNull(Play.Slinky(1).BaseNode.GetComponent<HingeJoint>());
+        Play.Do("wait 20");
+        s = Play.Slinky(1);
+        for (int i = 0; i < 6 && !s.TopNode.GetComponent<HingeJoint>(); i++) Play.Do("S+Space 25", "S 25");
+        Assert.Same(GameObject.Find("Ledge").GetComponent<Rigidbody>(), s.TopNode.GetComponent<HingeJoint>().connectedBody);
+        Assert.Same(s.BaseNode, s.ControlNode);
+        for (int i = 0; i < 6 && s.TopNode.GetComponent<HingeJoint>(); i++) Play.Do("W+Space 25", "W 25");
+        Assert.Null(s.TopNode.GetComponent<HingeJoint>());
     }
 
     [Fact]
@@ -100,12 +105,18 @@ public class SlinkyTests
         Assert.Null(two.AttachNode);
         Assert.Same(two.TopNode.GetComponent<Grabbable>(), one.Master.Data.GrabbedObject);
         Play.NoErrors();
+
+        // Next to nothing, G grabs nothing, not even the slinky's own rings.
+        Play.Start("Playground");
+        Play.Do("wait 20", "W+G 16");
+        Assert.Null(Play.Slinky(1).Master.Data.GrabbedObject);
+        Assert.Same(Play.Slinky(1).BaseNode, Play.Slinky(1).AttachNode);
     }
 
     [Fact]
     public void J18_NodePhysicsAnchorsCapsTumblesAndWeighs()
     {
-        Play.Start("Playground");
+        Play.Lobby(GameType.Playground, 2);
         Play.Do("wait 30");
         SlinkyController s = Play.Slinky(1);
         Rigidbody anchor = s.BaseNode.Master.Physics.Rigid, top = s.TopNode.Master.Physics.Rigid;
@@ -113,16 +124,21 @@ public class SlinkyTests
         Assert.Equal(10, anchor.drag);
         Assert.Equal(1, top.mass);
 
+        // A slinky grabbed by another is picked up until it attaches again.
+        SlinkyController two = Play.Slinky(2);
+        Move(two, Position(s.ControlNode) + new Vector3(0.43f, -0.4f, 0.25f) - Position(two.SlinkyNodes[4]));
+        Play.Do("G");
+        Assert.All(two.SlinkyNodes, node => Assert.Equal(0.5f, node.Master.Physics.Rigid.mass));
+        Play.Do("wait 60");
+        Assert.NotNull(two.AttachNode);
+        Assert.Equal(1, two.SlinkyNodes[3].Master.Physics.Rigid.mass);
+
         top.transform.rotation = Quaternion.Euler(30, 0, 0);
         top.velocity = new Vector3(40, 0, 0);
         Play.Do("wait 1");
         Assert.True(top.velocity.x <= 20.5f);
         Assert.NotEqual(Vector3.zero, top.angularVelocity);
 
-        s.PickedUp();
-        Assert.All(s.SlinkyNodes, node => Assert.Equal(0.5f, node.Master.Physics.Rigid.mass));
-        s.Attach(s.TopNode);
-        Assert.Equal(1, s.SlinkyNodes[3].Master.Physics.Rigid.mass);
     }
 
     [Fact]
