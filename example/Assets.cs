@@ -29,7 +29,7 @@ namespace Example
                 };
                 slinky = Slinky();
                 gameButton = Image("GameButton", null).gameObject;
-                step = Obj("Step").Scaled(1.5f, 0.2f, 1).Box().Art(Color.white);
+                step = Obj("Step").Scaled(1.5f, 0.5f, 1).Box().Art(Color.white);
                 step.tag = "Surface";
                 explosion = Obj("Explosion").Art(Color.yellow);
                 explosion.Add<DeleteSelf>("lifeTime", 1f);

@@ -162,9 +162,9 @@ namespace Example
                 for (int s = 0; s < steps.Length; s++) steps[s] = Step(escalator.transform, s * 0.5f, s);
                 escalators[i] = escalator.Add<global::Escalator>("steps", steps, "stepToSpawn", Assets.step);
             }
-            Obj("EscBoardController").Add<Esc_BoardController>("warmUpTime", 3f, "escSpeedMin", 1f, "escSpeedMax", 4f, "shuntTime", 2f, "shuntIntensity", 1.5f,
-                "shuntTimerIncrement", 5f, "winPoint", Obj("WinPoint", null, 0, 4, 9).transform, "losePoint", Obj("LosePoint", null, 0, 0, -4).transform,
-                "speedZoneStart", Obj("SpeedZoneStart", null, 0, 0, 2).transform, "escalators", escalators,
+            Obj("EscBoardController").Add<Esc_BoardController>("warmUpTime", 3f, "escSpeedMin", 0.3f, "escSpeedMax", 1.5f, "shuntTime", 2f, "shuntIntensity", 1.5f,
+                "shuntTimerIncrement", 5f, "winPoint", Obj("WinPoint", null, 0, 4, 2.5f).transform, "losePoint", Obj("LosePoint", null, 0, 0, -1).transform,
+                "speedZoneStart", Obj("SpeedZoneStart", null, 0, 0, 0.5f).transform, "escalators", escalators,
                 "camGuy", Cameras<CM_FollowOnZY>("maxYPos", 5f, "offSet", new Vector3(0, 3, -6), "baseRotation", new Vector3(20, 0, 0), "maxXRot", 5f));
         }
 

@@ -70,13 +70,13 @@ public class Esc_BoardController : MonoBehaviour
     void Update() {
 
         if (warmingUp) {
-            if (Time.time >= warmUpTime) {
+            if (Time.time - startTime >= warmUpTime) {
                 warmingUp = false;
             }
             else {
-                // Speed grows linearly with Time.time. For example, with warmUpTime 4 and
-                // escSpeedMin 2, Time.time 1 gives speed 0.5.
-                float currentEscSpeed = Time.time / warmUpTime * escSpeedMin;
+                // Speed grows linearly with the time since the race's start. For example, with
+                // warmUpTime 4 and escSpeedMin 2, 1 second after the start gives speed 0.5.
+                float currentEscSpeed = (Time.time - startTime) / warmUpTime * escSpeedMin;
                 foreach (var esc in escalators)
                 {
                     esc.speed = currentEscSpeed;
@@ -110,6 +110,14 @@ public class Esc_BoardController : MonoBehaviour
                 player.ControlNode.transform.position.z : playerL.z;
             float dist = winPoint.position.z - playerPos;
             playerDist[index] = dist;
+
+            // Behind the lose point, away from the win point, the player is out.
+            if (playerPos < losePoint.position.z)
+            {
+                PlayerEliminated(index + 1);
+                index++;
+                continue;
+            }
 
             // An active shunt overrides the distance-based speed for that slot.
             if (playerShunted[index] != ShuntVal.False)

@@ -339,29 +339,48 @@ public class MinigameTests
     [Fact]
     public void J36_RaceWarmsUpThenSpeedsByDistanceShuntsAndEliminates()
     {
-        Play.Start("Escalator");
-        Escalator escalator = Play.Find<Escalator>("Escalator1");
-        Play.Do("wait 50");
-        Assert.Equal(1f / 3, escalator.speed, 3);
+        // Two players reach the race after some time in the menus.
+        Play.Start("ModeSelection");
         Play.Do("wait 150");
-        Assert.Equal(4, escalator.speed);
-        Play.Do("wait 55");
+        Data.inst.isTesting = false;
+        Data.inst.playerInputDeviceIDs[1] = 4;
+        Data.inst.StartGameMode(GameMode.Custom, new List<GameType> { GameType.Escalator });
+        Play.Do("wait 1");
+        Escalator one = Play.Find<Escalator>("Escalator1"), two = Play.Find<Escalator>("Escalator2");
+        Play.Do("wait 50");
+        Assert.InRange(one.speed, 0.09f, 0.11f);
+        Play.Do("wait 310");
         Assert.Contains(Engine.Lines, line => line.StartsWith("Shunt case"));
-        Play.Find<Esc_BoardController>("EscBoardController").PlayerEliminated(1);
-        Play.Do("wait 200");
-        Assert.Equal(0, escalator.speed);
+
+        // Standing on its escalator, the slinky is carried down: the speed follows its distance,
+        // and behind the lose point it is out while the other races on.
+        SlinkyController s = Play.Slinky(1);
+        Move(s, one.steps.OrderBy(step => Mathf.Abs(step.position.z - 3)).First().position + new Vector3(0, 0.45f, 0) - s.BaseNode.transform.position);
+        var speeds = new List<float>();
+        for (int i = 0; i < 400; i++)
+        {
+            Play.Do("wait 1");
+            speeds.Add(one.speed);
+        }
+        Assert.Contains(0.3f, speeds);
+        Assert.Contains(speeds, v => v > 0.3f && v < 1.5f);
+        Assert.True(s.BaseNode.transform.position.z < -1 || s.TopNode.transform.position.z < -1);
+        Play.Do("wait 300");
+        Assert.Equal(0, one.speed);
+        Assert.NotEqual(0, two.speed);
         Play.NoErrors();
     }
 
     [Theory]
-    [InlineData(12.5f, 6)]
-    [InlineData(15.5f, 4)]
+    [InlineData(12.5f, 2.25f)]
+    [InlineData(15.5f, 1.5f)]
     [InlineData(10.5f, 0)]
     public void ShuntPatternFollowsTheLastDigitOfTheDistances(float win, float speed)
     {
         Play.Start("Escalator");
         Play.Do("wait 245");
-        GameObject.Find("WinPoint").transform.position = new Vector3(0, 0, win + Play.Slinky(1).TopNode.transform.position.z);
+        SlinkyController s = Play.Slinky(1);
+        GameObject.Find("WinPoint").transform.position = new Vector3(0, 0, win + Mathf.Max(s.ControlNode.transform.position.z, s.AttachNode.transform.position.z));
         Play.Do("wait 10");
         Assert.Equal(speed, Play.Find<Escalator>("Escalator1").speed);
     }
