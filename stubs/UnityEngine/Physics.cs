@@ -1,5 +1,5 @@
 // Stands in for Unity's engine: plain physics, not a physics engine. Each step moves bodies under
-// gravity and forces, holds joints, pushes bodies out of static boxes and reports collisions; colliders
+// gravity and forces, holds joints, pushes bodies out of static boxes and apart from each other, and reports collisions; colliders
 // are boxes along the world axes.
 using System.Collections.Generic;
 using System.Linq;
@@ -36,14 +36,14 @@ namespace UnityEngine
             List<Collider> colliders = Colliders();
             var owner = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             List<Joint> joints = Live<Joint>();
-            for (int i = 0; i < Substeps; i++) Substep(bodies, joints, colliders, owner, Time.fixedDeltaTime / Substeps);
+            HashSet<(Rigidbody, Rigidbody)> linked = Linked(joints);
+            for (int i = 0; i < Substeps; i++) Substep(bodies, joints, linked, colliders, owner, Time.fixedDeltaTime / Substeps);
             foreach (Rigidbody body in bodies) body.m_Acceleration = body.m_AngularAcceleration = Vector3.zero;
             Contacts(Colliders(), owner, hitSpeed);
         }
 
-        static void Substep(List<Rigidbody> bodies, List<Joint> joints, List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, float dt)
+        static void Substep(List<Rigidbody> bodies, List<Joint> joints, HashSet<(Rigidbody, Rigidbody)> linked, List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, float dt)
         {
-            HashSet<(Rigidbody, Rigidbody)> linked = Linked(joints);
             foreach (Rigidbody body in bodies.Where(b => b && !b.isKinematic))
             {
                 body.velocity = (body.velocity + ((body.useGravity ? gravity : Vector3.zero) + body.m_Acceleration) * dt) * Mathf.Max(0, 1 - body.drag * dt);
@@ -152,26 +152,18 @@ namespace UnityEngine
                 float depth = Mathf.Min(up, down);
                 if (depth < best) { best = depth; push = Set(Vector3.zero, axis, up < down ? up : -down); }
             }
-            if (other != null)
-            {
-                float share = other.mass / (body.mass + other.mass);
-                body.transform.position += push * share;
-                other.transform.position -= push * (1 - share);
-                for (int axis = 0; axis < 3; axis++)
-                {
-                    float speed = Get(body.velocity, axis), otherSpeed = Get(other.velocity, axis);
-                    if (Get(push, axis) * (speed - otherSpeed) >= 0) continue;
-                    float common = speed * (1 - share) + otherSpeed * share;
-                    body.velocity = Set(body.velocity, axis, common);
-                    other.velocity = Set(other.velocity, axis, common);
-                }
-                return;
-            }
-            body.transform.position += push;
-            Vector3 v = body.velocity;
+            // A wall takes no push and keeps still, as a body of endless mass would.
+            float share = other != null ? other.mass / (body.mass + other.mass) : 1;
+            body.transform.position += push * share;
+            if (other != null) other.transform.position -= push * (1 - share);
             for (int axis = 0; axis < 3; axis++)
-                if (Get(push, axis) * Get(v, axis) < 0) v = Set(v, axis, 0);
-            body.velocity = v;
+            {
+                float speed = Get(body.velocity, axis), otherSpeed = other != null ? Get(other.velocity, axis) : 0;
+                if (Get(push, axis) * (speed - otherSpeed) >= 0) continue;
+                float common = speed * (1 - share) + otherSpeed * share;
+                body.velocity = Set(body.velocity, axis, common);
+                if (other != null) other.velocity = Set(other.velocity, axis, common);
+            }
         }
 
         static float Get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
