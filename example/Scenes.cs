@@ -67,7 +67,7 @@ namespace Example
         }
 
         /// <summary>What every game scene holds: the GameStart object and a floor.</summary>
-        static GameObject Game(float floorLength = 40, float floorZ = 0)
+        static GameObject Game(float floorLength = 40, float floorZ = 0, float floorWidth = 12)
         {
             DataObject();
             GameObject start = Obj("GameStart");
@@ -78,14 +78,17 @@ namespace Example
             start.Add<MasterReferences>();
             start.Add<SlinkySpawn>("SlinkyPrefab", Assets.slinky, "Costumes", Assets.costumes,
                 "slinkyPos", new[] { new Vector3(-3, 0.1f, 0), new Vector3(-1, 0.1f, 0), new Vector3(1, 0.1f, 0), new Vector3(3, 0.1f, 0) });
-            GameObject floor = Obj("Floor", null, 0, -0.5f, floorZ).Scaled(12, 1, floorLength).Box().Art(Color.white);
+            GameObject floor = Obj("Floor", null, 0, -0.5f, floorZ).Scaled(floorWidth, 1, floorLength).Box().Art(Color.white);
             floor.tag = "Surface";
             return start;
         }
 
         static void ArtHeistScene()
         {
-            Game(220, -90);
+            Game(40, -10, 20);
+            // The gallery's walls keep the slinkies on its floor.
+            for (int side = -1; side <= 1; side += 2) Obj("Wall", null, side * 10.5f, 1, -10).Scaled(1, 2, 40).Box().Art(Color.white);
+            Obj("EndWall", null, 0, 1, -30.5f).Scaled(20, 2, 1).Box().Art(Color.white);
             GameObject camera = Obj("Main Camera", null, -12, 6, 8);
             camera.tag = "MainCamera";
             camera.Add<Camera>();

@@ -24,7 +24,7 @@ public class MinigameTests
         Play.Start("ArtHeist");
         Play.Do("wait 1");
         float[] z = Object.FindObjectsOfType<AH_AssistantManager>().Select(level => level.transform.position.z).OrderByDescending(v => v).ToArray();
-        Assert.Equal(Enumerable.Range(0, 10).Select(i => i * -20f), z);
+        Assert.Equal(Enumerable.Range(0, 10).Select(i => i * -2f), z);
         Assert.Equal(10, Play.Get<List<BehaviourChecks>>(Camera.main.GetComponent<AH_CamController>(), "checks").Count);
     }
 
@@ -44,18 +44,20 @@ public class MinigameTests
     [Fact]
     public void J26_AFastSlinkyBreaksAPlayerVaseAndBlamePassesAlongAChain()
     {
+        // Player 1 walks down the gallery: it breaks the player vase at its edge, and knocks the next
+        // vase into the heavy one behind it.
         Play.Start("ArtHeist");
-        Play.Do("wait 5");
-        SlinkyController s = Play.Slinky(1);
-        GameObject vase = GameObject.Find("PlayerVase");
-        MoveTopNodeTo(s, vase.transform.position + new Vector3(0, 0, 1));
-        s.TopNode.Master.Physics.Rigid.velocity = new Vector3(0, 0, -10);
-        Play.Do("wait 5");
-        Assert.True(vase == null);
+        Play.Do("wait 50");
+        for (int i = 0; i < 6; i++) Play.Do("S+Space 25", "S 25");
+        Assert.Null(GameObject.Find("PlayerVase"));
         Assert.Equal(1, Object.FindObjectsOfType<BreakableController>().Single(b => b.name == "VasePieces(Clone)")._LastPlayerTouch);
         Assert.Equal("Score: 90", Play.Find<Text>("Score").text);
+        Assert.Equal(1, Object.FindObjectsOfType<AH_Breakable>().Single(b => b.GetComponent<Rigidbody>().mass == 10)._supervisor._LastPlayerTouch);
 
-        BreakableController[] chain = Object.FindObjectsOfType<AH_Breakable>().Where(b => b.transform.position.z == -20).Select(b => b._supervisor).ToArray();
+        // A blamed breakable hitting another fast breaks it, and its player is charged.
+        Play.Start("ArtHeist");
+        Play.Do("wait 5");
+        BreakableController[] chain = Object.FindObjectsOfType<AH_Breakable>().Where(b => b.transform.position.z == -6).Select(b => b._supervisor).ToArray();
         chain[0].LastTouch(3);
         chain[0].transform.position = chain[1].transform.position + new Vector3(1.1f, 0, 0);
         chain[0].GetComponent<Rigidbody>().velocity = new Vector3(-5, 0, 0);
@@ -81,7 +83,7 @@ public class MinigameTests
         Assert.Equal(1, vase.GetComponent<BreakableController>()._LastPlayerTouch);
     }
 
-    static AH_LaserWire Laser { get { return Object.FindObjectsOfType<AH_LaserWire>().Single(l => l.transform.position.z == -160); } }
+    static AH_LaserWire Laser { get { return Object.FindObjectsOfType<AH_LaserWire>().Single(l => l.transform.position.z == -16); } }
 
     [Fact]
     public void J27_TheBeamStopsAtABlockerAndASlinkyInItIsChargedOnce()
@@ -89,12 +91,12 @@ public class MinigameTests
         Play.Start("ArtHeist");
         Play.Do("wait 5");
         LineRenderer beam = Laser.GetComponent<LineRenderer>();
-        GameObject.Find("Vase").transform.position = new Vector3(1, 0.5f, -160);
+        GameObject.Find("Vase").transform.position = new Vector3(1, 0.5f, -16);
         Play.Do("wait 1");
-        Assert.Equal(new Vector3(1.5f, 0.3f, -160), beam.GetPosition(1));
+        Assert.Equal(new Vector3(1.5f, 0.3f, -16), beam.GetPosition(1));
 
-        GameObject.Find("Vase").transform.position = new Vector3(20, 0.5f, -160);
-        Move(Play.Slinky(1), new Vector3(0, 0, -160));
+        GameObject.Find("Vase").transform.position = new Vector3(20, 0.5f, -16);
+        Move(Play.Slinky(1), new Vector3(0, 0, -16));
         Play.Do("wait 2");
         Assert.Equal(90f, Scores._playerScores[0]);
         Assert.False(beam.enabled);

@@ -41,6 +41,22 @@ public class SlinkyTests
         float height = Position(one.ControlNode).y;
         Play.Do("Space 10");
         Assert.True(Position(one.ControlNode).y > height + 0.2f);
+
+        // Holding W, with Space on and off, carries the slinky end over end.
+        Play.Start("Playground");
+        Play.Do("wait 50");
+        SlinkyController s = Play.Slinky(1);
+        float z = s.SlinkyNodes.Average(node => Position(node).z);
+        SlinkyNodeController control = s.ControlNode;
+        int passes = 0;
+        for (int i = 0; i < 60; i++)
+        {
+            Play.Do(i % 2 == 0 ? "W+Space 25" : "W 25");
+            if (s.ControlNode != control) passes++;
+            control = s.ControlNode;
+        }
+        Assert.True(passes >= 4);
+        Assert.True(s.SlinkyNodes.Average(node => Position(node).z) > z + 6);
     }
 
     [Fact]
@@ -220,11 +236,11 @@ public class SlinkyTests
     {
         Play.Start("ArtHeist");
         Play.Do("wait 10");
-        Move(Play.Slinky(1), new Vector3(0, 0, -30));
+        Move(Play.Slinky(1), new Vector3(0, 0, -1));
         Play.Do("wait 3");
         Assert.Contains(Engine.Lines, line => line.StartsWith("Transition starting"));
         Assert.Equal(-11, Camera.main.transform.position.x);
-        Move(Play.Slinky(1), new Vector3(0, 0, 30));
+        Move(Play.Slinky(1), new Vector3(0, 0, 2));
         Play.Do("wait 3");
         Assert.True(Play.Logged("True!"));
         Assert.Equal(-12, Camera.main.transform.position.x);
