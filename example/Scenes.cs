@@ -124,11 +124,13 @@ namespace Example
             }
             Obj("BoardManager").Add<NC_BoardManager>("_zones", zones);
 
-            GameObject chain = Obj("PullChain", null, -5, 2, 6).Scaled(0.3f, 1, 0.3f).Box().Art(Color.gray);
+            // The chain hangs under its fixture; pulled up, it knocks against it.
+            Obj("ChainFixture", null, -2.5f, 2, 2.5f).Scaled(0.5f, 0.5f, 0.5f).Box().Art(Color.gray);
+            GameObject chain = Obj("PullChain", null, -2.5f, 0.9f, 2.5f).Scaled(0.3f, 1, 0.3f).Box().Art(Color.gray);
             chain.layer = Assets.Grabbable;
             chain.Add<Rigidbody>("useGravity", false, "drag", 5f);
             chain.Add<Grabbable>();
-            chain.Add<NC_PullChain>("_mySupervisor", spawner, "_activationLength", 1f, "_mySpawnPos", Obj("ChainSpawn", null, 0, 6, 6).transform);
+            chain.Add<NC_PullChain>("_mySupervisor", spawner, "_activationLength", 0.3f, "_mySpawnPos", Obj("ChainSpawn", null, 2, 6, 6).transform);
         }
 
         static void Soccer()

@@ -171,19 +171,14 @@ public class MinigameTests
     [Fact]
     public void J31_AGrabbedChainPulledAboveItsHeightSpawnsPieces()
     {
+        // Player 1 walks up to the chain, grabs it and rises until it knocks against its fixture.
         Play.Start("NaughtsNCross");
-        Play.Do("wait 30");
-        SlinkyController s = Play.Slinky(1);
-        Transform chain = GameObject.Find("PullChain").transform;
-        Play.Do("wait 1");
-        chain.position = s.ControlNode.transform.position + new Vector3(0, -0.5f, 0.3f);
-        chain.GetComponent<Grabbable>().Grab(s, s.ControlNode.Master.Physics.Rigid);
-        Play.Do("wait 1");
-        Assert.True(chain.GetComponent<NC_PullChain>()._grabbed);
-        Assert.Empty(Pieces);
-        Move(s, new Vector3(0, 3, 0));
-        Play.Do("wait 1");
-        Assert.Contains(Pieces, p => p.transform.position.x == 0 && p.transform.position.z == 6);
+        Play.Do("wait 50");
+        for (int i = 0; i < 5; i++) Play.Do("W+Space 25", "W 25");
+        Assert.DoesNotContain(Pieces, p => p.transform.position.x == 2 && p.transform.position.z == 6);
+        Play.Do("G+Space 20", "G 20", "G+Space 20", "G 20", "G+Space 20");
+        Assert.True(Play.Find<NC_PullChain>("PullChain")._grabbed);
+        Assert.Contains(Pieces, p => p.transform.position.x == 2 && p.transform.position.z == 6);
     }
 
     [Fact]
