@@ -102,12 +102,14 @@ namespace Example
         static void NaughtsNCross()
         {
             Game();
-            NC_Spawner spawner = Obj("Spawner").Add<NC_Spawner>("_maxPlaceables", 10, "_spawnInbetweenTime", 2f,
-                "_spawnPoints", new List<Vector3> { new Vector3(-2, 6, 4), new Vector3(0, 6, 6), new Vector3(2, 6, 8) });
+            var points = new List<Vector3>();
+            NC_Spawner spawner = Obj("Spawner").Add<NC_Spawner>("_maxPlaceables", 10, "_spawnInbetweenTime", 2f, "_spawnPoints", points);
             var pours = new List<GameObject>();
-            for (int i = 0; i < 3; i++)
+            // A pour point above each cell of the board.
+            for (int i = 0; i < 9; i++)
             {
-                GameObject pour = Obj("PourPoint" + (i + 1), spawner.transform, i * 2 - 2, 7, i * 2 + 4);
+                points.Add(new Vector3(i % 3 * 2 - 2, 6, i / 3 * 2 + 4));
+                GameObject pour = Obj("PourPoint" + (i + 1), spawner.transform, i % 3 * 2 - 2, 7, i / 3 * 2 + 4);
                 pour.Add<Animator>();
                 pours.Add(pour);
             }
