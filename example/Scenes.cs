@@ -171,7 +171,7 @@ namespace Example
             }
             Obj("EscBoardController").Add<Esc_BoardController>("warmUpTime", 3f, "escSpeedMin", 0.3f, "escSpeedMax", 1.5f, "shuntTime", 2f, "shuntIntensity", 1.5f,
                 "shuntTimerIncrement", 5f, "winPoint", Obj("WinPoint", null, 0, 4, 2.5f).transform, "losePoint", Obj("LosePoint", null, 0, 0, -1).transform,
-                "speedZoneStart", Obj("SpeedZoneStart", null, 0, 0, 0.5f).transform, "escalators", escalators,
+                "speedZoneStart", Obj("SpeedZoneStart", null, 0, 0, 1).transform, "escalators", escalators,
                 "camGuy", Cameras<CM_FollowOnZY>("maxYPos", 5f, "offSet", new Vector3(0, 3, -6), "baseRotation", new Vector3(20, 0, 0), "maxXRot", 5f));
         }
 
