@@ -349,22 +349,22 @@ public class MinigameTests
         Play.Do("wait 310");
         Assert.Contains(Engine.Lines, line => line.StartsWith("Shunt case"));
 
-        // Standing on its escalator, the slinky is carried down: the speed follows its distance,
-        // and behind the lose point it is out while the other races on.
-        SlinkyController s = Play.Slinky(1);
-        Move(s, one.steps.OrderBy(step => Mathf.Abs(step.position.z - 3)).First().position + new Vector3(0, 0.45f, 0) - s.BaseNode.transform.position);
+        // Player 1 walks onto its escalator and is carried down: the speed follows its distance.
         var speeds = new List<float>();
-        for (int i = 0; i < 400; i++)
+        for (int i = 0; i < 800; i++)
         {
-            Play.Do("wait 1");
+            Play.Do(i % 40 < 20 ? "W+Space" : "W");
             speeds.Add(one.speed);
         }
         Assert.Contains(0.3f, speeds);
         Assert.Contains(speeds, v => v > 0.3f && v < 1.5f);
-        Assert.True(s.BaseNode.transform.position.z < -1 || s.TopNode.transform.position.z < -1);
+        Assert.Contains(1.5f, speeds);
+
+        // Player 2 behind the lose point is out and stays out through a shunt; player 1 races on.
+        Move(Play.Slinky(2), new Vector3(0, 0, -3));
         Play.Do("wait 300");
-        Assert.Equal(0, one.speed);
-        Assert.NotEqual(0, two.speed);
+        Assert.Equal(0, two.speed);
+        Assert.NotEqual(0, one.speed);
         Play.NoErrors();
     }
 
