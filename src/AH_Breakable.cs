@@ -36,7 +36,7 @@ public class AH_Breakable : Base_BlameObject
     {
         Transform player = transform;
         GameObject newObject = Instantiate(_brokenPieces, player.position, player.rotation);
-        if (_recordWhoBrokeMe == true)
+        if (_recordWhoBrokeMe == true && _supervisor != null)
         {
             // The pieces' own BreakableController then charges the same player if it reports
             // later.

@@ -64,6 +64,14 @@ public class MinigameTests
         Play.Do("wait 2");
         Assert.True(chain[1] == null);
         Assert.Equal(80f, Scores._playerScores[2]);
+
+        // A breakable with no supervisor still breaks.
+        AH_Breakable lone = Play.Find<AH_Breakable>("PlayerVase");
+        lone._supervisor = null;
+        lone.transform.position += new Vector3(0, 0.5f, 0);
+        lone.GetComponent<Rigidbody>().velocity = new Vector3(0, -5, 0);
+        Play.Do("wait 10");
+        Assert.True(lone == null);
         Play.NoErrors();
     }
 
@@ -217,6 +225,9 @@ public class MinigameTests
         Play.Do("wait 40");
         PlaceableObj piece = Pieces.Single(p => p.transform.position.x == 0 && p.transform.position.z == 6);
         Assert.Same(piece.gameObject, Zone("Zone11")._currentKey);
+        // The piece moves into place over the zone's animation time.
+        Assert.NotEqual(new Vector3(0, 0.1f, 6), piece.transform.position);
+        Play.Do("wait 60");
         Assert.Equal(new Vector3(0, 0.1f, 6), piece.transform.position);
         Assert.Null(piece.GetComponent<Rigidbody>());
         Assert.Equal(PlaceableObj.Condition.Stable, piece._howIFeel);
@@ -233,7 +244,7 @@ public class MinigameTests
         Play.Do("wait 1");
         Spawner.Spawn(new Vector3(0, 1, 6));
         for (int i = 0; i < 9; i++) Spawner.Spawn(new Vector3(-5, 1, -5));
-        Play.Do("wait 40");
+        Play.Do("wait 100");
         Assert.False(Spawner.canSpawn);
         NC_BoardManager board = Play.Find<NC_BoardManager>("BoardManager");
         BoardPlace.BoardFill fill = Play.Get<BoardPlace[,]>(board, "_board")[1, 1].piece;

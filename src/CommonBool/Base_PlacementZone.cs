@@ -88,7 +88,7 @@ public class Base_PlacementZone : MonoBehaviour
     {
         float timeFraction = 0.0f;
         Transform keyTransform = key.transform;
-        Quaternion rotationGoal = Quaternion.Euler(keyTransform.rotation.x, _myTransform.rotation.y,keyTransform.rotation.z);
+        Quaternion rotationGoal = Quaternion.Euler(keyTransform.rotation.eulerAngles.x, _myTransform.rotation.eulerAngles.y,keyTransform.rotation.eulerAngles.z);
 
 
         bool rotDone = false;
@@ -96,7 +96,7 @@ public class Base_PlacementZone : MonoBehaviour
 
         while(true)
         {
-            timeFraction += Time.time / animTime / _cineSmooth;
+            timeFraction += Time.deltaTime / animTime / _cineSmooth;
 
             if(keyTransform == null)
             {
