@@ -88,7 +88,7 @@ public abstract class CM_Base : MonoBehaviour
             // snaps exactly onto both.
             if (Vector3.Distance(myTrans.position, refPoint) < 1)
             {
-                if (Vector3.Distance(myTrans.rotation.eulerAngles, myCamRot) < 5)
+                if (Quaternion.Angle(myTrans.rotation, Quaternion.Euler(myCamRot)) < 5)
                 {
                     myTrans.position = refPoint;
                     myTrans.rotation = Quaternion.Euler(myCamRot);
@@ -97,8 +97,8 @@ public abstract class CM_Base : MonoBehaviour
                     yield break;
                 }
             }
-            myTrans.position = Vector3.Lerp(sPos, refPoint, transTime);
-            myTrans.rotation = Quaternion.Lerp(Quaternion.Euler(sRot), Quaternion.Euler(myCamRot), Mathf.Clamp01(Time.time / endTime));
+            myTrans.position = Vector3.Lerp(sPos, refPoint, 1 - (endTime - Time.time) / transTime);
+            myTrans.rotation = Quaternion.Lerp(Quaternion.Euler(sRot), Quaternion.Euler(myCamRot), Mathf.Clamp01(1 - (endTime - Time.time) / transTime));
             yield return null;
         }
     }

@@ -23,9 +23,8 @@ public class CM_FollowOnX : CM_Base
         Vector3 max = Vector3.zero;
         float maxVal = float.MinValue;
 
-        // Overwritten with the rig's current X every frame, and it still feeds the normalisation
-        // below.
-        refPoint.x = myTrans.position.x;
+        // X is left out of the normalisation below.
+        refPoint.x = 0;
 
 
         foreach (SlinkyController slinky in playerRefs)

@@ -219,6 +219,10 @@ public class SlinkyTests
         Transform rig = GameObject.Find("Camera1").transform;
         Assert.Equal(Middle(Play.Slinky(1)).x, rig.position.x, 4);
         Assert.True(rig.position.y > 6 && rig.position.z < -8);
+        // Far along X, the height and depth keep their offset from the reference point.
+        Move(Play.Slinky(1), new Vector3(20, 0, 0));
+        Play.Do("wait 1");
+        Assert.Equal(new Vector3(Middle(Play.Slinky(1)).x, 7.2f, -9.6f), rig.position);
 
         Play.Start("ArtHeist");
         Play.Do("wait 30");
@@ -236,12 +240,19 @@ public class SlinkyTests
     {
         Play.Start("ArtHeist");
         Play.Do("wait 10");
+        // The next segment's camera is turned, its angles near the 0/360 wrap.
+        Transform next = Play.Get<Transform>(Object.FindObjectsOfType<AH_AssistantManager>().Single(level => level.transform.position.z == -2), "camReferencePoint");
+        next.rotation = Quaternion.Euler(5, -60, 0);
         Move(Play.Slinky(1), new Vector3(0, 0, -1));
         Play.Do("wait 3");
         Assert.Contains(Engine.Lines, line => line.StartsWith("Transition starting"));
+        // The rig eases toward it over the transition time, then follows again.
+        Assert.True(Camera.main.transform.position.x < -11.5f && Quaternion.Angle(Camera.main.transform.rotation, next.rotation) > 50);
+        Play.Do("wait 50");
+        Assert.True(Play.Logged("Transition ended"));
         Assert.Equal(-11, Camera.main.transform.position.x);
         Move(Play.Slinky(1), new Vector3(0, 0, 2));
-        Play.Do("wait 3");
+        Play.Do("wait 50");
         Assert.True(Play.Logged("True!"));
         Assert.Equal(-12, Camera.main.transform.position.x);
     }
