@@ -31,26 +31,32 @@ public class TeamAssign : MonoBehaviour
                 playerCount++;
         }
 
-        playerReady = new bool[(playerCount)];
-        for (int p = 0; p < playerCount; p++)
+        // Indexed by player number; a player who isn't playing counts as ready.
+        playerReady = new bool[players.Length];
+        for (int p = 0; p < players.Length; p++)
         {
-            playerReady[p] = false;   
+            playerReady[p] = !players[p].activeSelf;
         }
     }
 
     void Update()
     {
-        if(InputManager.GetKeyDown(InputType.Right,0))
+        for (int p = 0; p < players.Length; p++)
         {
-            MovePlayer(0, 1);
-        }
-        if (InputManager.GetKeyDown(InputType.Left, 0))
-        {
-            MovePlayer(0, -1);
-        }
-        if (InputManager.GetKeyDown(InputType.A, 0))
-        {
-            ReadyUp(0);
+            if (!players[p].activeSelf)
+                continue;
+            if(InputManager.GetKeyDown(InputType.Right,p))
+            {
+                MovePlayer(p, 1);
+            }
+            if (InputManager.GetKeyDown(InputType.Left, p))
+            {
+                MovePlayer(p, -1);
+            }
+            if (InputManager.GetKeyDown(InputType.A, p))
+            {
+                ReadyUp(p);
+            }
         }
     }
     /// <summary>

@@ -190,6 +190,11 @@ public class MenuTests
         Play.Do("E", "wait 1", "A", "wait 1");
         Assert.Equal(new[] { Team.Right, Team.NoTeam, Team.NoTeam, Team.NoTeam }, Data.inst.playerTeams);
         Assert.Equal(200f, GameObject.Find("Player1").transform.position.x);
+
+        // Every joined player moves and readies with its own keys.
+        Play.Lobby(GameType.Soccer, 2);
+        Play.Do("D", "J", "wait 1", "E", "O", "wait 1");
+        Assert.Equal(new[] { Team.Right, Team.Left, Team.NoTeam, Team.NoTeam }, Data.inst.playerTeams);
     }
 
     [Fact]
