@@ -37,7 +37,7 @@ public class ShaderChanger : MonoBehaviour
         if(intensityChanges.Length < changeColours.Length)
             Debug.LogError("IntensityChanges needs to be the same length as ChangeColours " + "|| @" +gameObject.name);
 
-        for (int i = 0; i < changeColours.Length - 1; i++)
+        for (int i = 0; i < changeColours.Length; i++)
         {
             Color col = changeColours[i] * intensityChanges[i];
             colours.SetValue(col, i);
@@ -73,7 +73,7 @@ public class ShaderChanger : MonoBehaviour
 
             // lerps the colours changes
 	        float time = Mathf.PingPong(Time.time + seed, lerpSpeed) / lerpSpeed;
-            Color col = Color.Lerp(changeColours[colourAt], changeColours[colourTo], time);
+            Color col = Color.Lerp(colours[colourAt], colours[colourTo], time);
             rend.materials[colourIndex].SetColor(colComponent, col);
         }
         else

@@ -56,10 +56,13 @@ public class PiecesTests
         Play.Do("wait 30");
         Color later = lamp.GetColor("_EmissionColor");
         Assert.NotEqual(early, later);
-        Assert.True(early.b == 0 && later.b == 0 && early.r + early.g > 0.99f);
+        // The colours are scaled by their intensity changes, 0.5 each.
+        Assert.True(early.b == 0 && later.b == 0);
+        Assert.Equal(0.5f, early.r + early.g, 3);
         Play.Do("wait 450");
         Color next = lamp.GetColor("_EmissionColor");
-        Assert.True(next.r == 0 && next.g + next.b > 0.99f);
+        Assert.Equal(0f, next.r);
+        Assert.Equal(0.5f, next.g + next.b, 3);
     }
 
     [Fact]
