@@ -97,8 +97,9 @@ public abstract class CM_Base : MonoBehaviour
                     yield break;
                 }
             }
-            myTrans.position = Vector3.Lerp(sPos, refPoint, 1 - (endTime - Time.time) / transTime);
-            myTrans.rotation = Quaternion.Lerp(Quaternion.Euler(sRot), Quaternion.Euler(myCamRot), Mathf.Clamp01(1 - (endTime - Time.time) / transTime));
+            float t = Mathf.Clamp01(1 - (endTime - Time.time) / transTime);
+            myTrans.position = Vector3.Lerp(sPos, refPoint, t);
+            myTrans.rotation = Quaternion.Lerp(Quaternion.Euler(sRot), Quaternion.Euler(myCamRot), t);
             yield return null;
         }
     }

@@ -240,7 +240,7 @@ public class SlinkyTests
     {
         Play.Start("ArtHeist");
         Play.Do("wait 10");
-        // The next segment's camera is turned, its angles near the 0/360 wrap.
+        // The next segment's camera is turned so that its Z angle reads back as 360 or 0.
         Transform next = Play.Get<Transform>(Object.FindObjectsOfType<AH_AssistantManager>().Single(level => level.transform.position.z == -2), "camReferencePoint");
         next.rotation = Quaternion.Euler(5, -60, 0);
         Move(Play.Slinky(1), new Vector3(0, 0, -1));
