@@ -41,7 +41,7 @@ public class AH_LaserWire : MonoBehaviour
         {
             // With Idle, a laser marked _moving rebuilds its ray only in the first Update and then
             // stops.
-            spaghettiBool = true;
+            rebuildRayOnce = true;
         }
         // Computed once, so the cast length stays right for a moving laser only while emitter and
         // receiver keep the same spacing.
@@ -75,7 +75,7 @@ public class AH_LaserWire : MonoBehaviour
     private Animator myAnim;
 
     private bool _laserOn = true;
-    private bool spaghettiBool = false;
+    private bool rebuildRayOnce = false;
     /// <summary>
     /// This overload also moves the beam's end, drawing from the emitter to laserEnd; the
     /// one-argument overload only toggles visibility.
@@ -125,7 +125,7 @@ public class AH_LaserWire : MonoBehaviour
         if (_moving)
         {
             _laserRay = new Ray(_emitter.position, (_reciever.position) - (_emitter.position));
-            if(spaghettiBool == true)
+            if(rebuildRayOnce == true)
             {
                 _moving = false;
             }

@@ -116,14 +116,14 @@ public class LobbyManager : MonoBehaviour
         // waits.
         playerStates[playerID] = newState;
 
-        bool workTHing = false;
+        bool anyReady = false;
         foreach (var item in playerStates)
         {
 			if (item == PlayerState.Active) return;
-            if (item == PlayerState.Ready) workTHing = true;
+            if (item == PlayerState.Ready) anyReady = true;
         }
 
-        if (workTHing)
+        if (anyReady)
         {
             SceneManager.LoadScene("ModeSelection");
         }

@@ -73,14 +73,14 @@ public class NC_Spawner : MonoBehaviour
     {
         // Integer Random.Range excludes the max, so this gives 0 to Count-1.
         int rand = Mathf.RoundToInt(Random.Range(0, _spawnPoints.Count));
-        int junkyard = 0;
+        int rerolls = 0;
         // Rerolls at most Count times to avoid repeating the last point, so with a single point it
         // gives up and reuses it.
         while (rand == _lastSpawned)
         {
             rand = Mathf.RoundToInt(Random.Range(0, _spawnPoints.Count));
-            junkyard++;
-            if (junkyard > _spawnPoints.Count - 1)
+            rerolls++;
+            if (rerolls > _spawnPoints.Count - 1)
                 break;
         }
         _lastSpawned = rand;

@@ -108,10 +108,10 @@ public class SlinkyGenerator : MonoBehaviour
     //get node's local position
     private Vector3 NodeLocalPosition(int nodeID)
     {
-        Vector3 worldPos = Vector3.zero;
-        worldPos.y = nodeID * Master.Data.SlinkyDataSet.Extension.Top();
+        Vector3 localPos = Vector3.zero;
+        localPos.y = nodeID * Master.Data.SlinkyDataSet.Extension.Top();
 
-        return worldPos;
+        return localPos;
     }
 
 

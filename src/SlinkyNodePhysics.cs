@@ -52,9 +52,9 @@ public class SlinkyNodePhysics : MonoBehaviour
     {
         get
         {
-            int nextNodeID = NodeID - 1;
-            if (!Slinky.SlinkyExtensions.isOutOfRange (SlinkyNodes, nextNodeID))
-                return SlinkyNodes [nextNodeID];
+            int previousNodeID = NodeID - 1;
+            if (!Slinky.SlinkyExtensions.isOutOfRange (SlinkyNodes, previousNodeID))
+                return SlinkyNodes [previousNodeID];
 
             return null;
         }
@@ -167,8 +167,8 @@ public class SlinkyNodePhysics : MonoBehaviour
     void ArcWalk (float speed)
     {
         float y = 0;
-        float progressDeg = ArcProgress * Mathf.PI * 1.5f /SlinkyDataSet.ArcLength;
-        y = Mathf.Sin (progressDeg) * SlinkyDataSet.ArcHeight * SlinkyDataSet.WalkForce;
+        float progressRad = ArcProgress * Mathf.PI * 1.5f /SlinkyDataSet.ArcLength;
+        y = Mathf.Sin (progressRad) * SlinkyDataSet.ArcHeight * SlinkyDataSet.WalkForce;
         if (y < 0)
             y *= SlinkyDataSet.ArcDownForce;
 
@@ -278,8 +278,8 @@ public class SlinkyNodePhysics : MonoBehaviour
         float xVel = Mathf.Abs (Rigid.velocity.x);
         float zVel = Mathf.Abs (Rigid.velocity.z);
         float yVel = (Rigid.velocity.y < 0) ? (-Rigid.velocity.y)*3f : 0;     
-        float xzDiff = xVel + zVel + yVel;
-        if (xzDiff > 15)
+        float speedSum = xVel + zVel + yVel;
+        if (speedSum > 15)
         {
             Rigid.AddTorque (Vector3.Cross (transform.up, Vector3.up) * 5000);
             GetComponent <Renderer> ().material.color = Color.Lerp (Color.red, Color.blue, Mathf.PingPong (Time.time * 10f, 1));
