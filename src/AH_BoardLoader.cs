@@ -48,7 +48,7 @@ public class AH_BoardLoader : MonoBehaviour
         float camIndex = 0;
         foreach (GameObject level in boardLevels)
         {
-            GameObject createdLevel = Instantiate(level, nextSpawnPos[0], Quaternion.Euler(nextSpawnPos[1].x, nextSpawnPos[1].y, nextSpawnPos[1].z)) as GameObject;
+            GameObject createdLevel = Instantiate(level, nextSpawnPos[0], Quaternion.Euler(nextSpawnPos[1].x, nextSpawnPos[1].y, nextSpawnPos[1].z));
             Vector3[] change = createdLevel.GetComponent<AH_AssistantManager>().InitiateLevel(boardController, cam.GetComponent<AH_CamController>(), camIndex);
             // Offsets accumulate; e.g. if the first two segments each return (20, 0, 0), the third
             // spawns at (40, 0, 0).

@@ -34,8 +34,7 @@ public class AH_Breakable : Base_BlameObject
 
     private void BreakObject()
     {
-        Transform player = transform;
-        GameObject newObject = Instantiate(_brokenPieces, player.position, player.rotation);
+        GameObject newObject = Instantiate(_brokenPieces, transform.position, transform.rotation);
         if (_recordWhoBrokeMe == true && _supervisor != null)
         {
             // The pieces' own BreakableController then charges the same player if it reports

@@ -64,12 +64,11 @@ public class CM_FollowOnZ : CM_Base
         }
         dist = Vector3.Distance(min, max);
         dist = Mathf.Clamp(dist, minDist, maxDist);
-        Vector3 lockValue = refPoint;
         // E.g. midpoint Z values 4 and 10 with zOffset -3 give 7 - 3 = 4; an empty player set
         // gives NaN.
         averageZ = averageZ / playerRefs.Count + zOffset;
         // refPoint comes from InitialBehaviour or Transition; e.g. a reference at (5, 6, 0) puts
         // the rig at X -5, Y 6.
-        myTrans.position = new Vector3(-Mathf.Abs(lockValue.x), Mathf.Abs(lockValue.y), averageZ);
+        myTrans.position = new Vector3(-Mathf.Abs(refPoint.x), Mathf.Abs(refPoint.y), averageZ);
     }
 }

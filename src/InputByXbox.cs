@@ -23,7 +23,7 @@ public class InputByXbox : IInputDevice
     {
         this.inputDeviceID = inputDeviceID;
         this.xboxID = inputDeviceID - 3;
-        this.A = (KeyCode)(330 + (inputDeviceID * 20));
+        this.A = KeyCode.JoystickButton0 + inputDeviceID * 20;
     }
 
     public override string ToString()
@@ -44,11 +44,11 @@ public class InputByXbox : IInputDevice
             case InputType.Down:
                     return Input.GetAxisRaw("L_YAxis_" + xboxID) > 0;
             case InputType.A:
-                return Input.GetKey((KeyCode)(330 + xboxID * 20));
+                return Input.GetKey(KeyCode.JoystickButton0 + xboxID * 20);
             case InputType.B:
-                return Input.GetKey((KeyCode)(331 + xboxID * 20));
+                return Input.GetKey(KeyCode.JoystickButton1 + xboxID * 20);
             case InputType.C:
-                return Input.GetKey((KeyCode)(332 + xboxID * 20));
+                return Input.GetKey(KeyCode.JoystickButton2 + xboxID * 20);
             default:
                 return false;
         }
@@ -67,11 +67,11 @@ public class InputByXbox : IInputDevice
             case InputType.Down:
                 return isDownPressed;
             case InputType.A:
-                return Input.GetKeyDown((KeyCode)(330 + xboxID * 20));
+                return Input.GetKeyDown(KeyCode.JoystickButton0 + xboxID * 20);
             case InputType.B:
-                return Input.GetKeyDown((KeyCode)(331 + xboxID * 20));
+                return Input.GetKeyDown(KeyCode.JoystickButton1 + xboxID * 20);
             case InputType.C:
-                return Input.GetKeyDown((KeyCode)(332 + xboxID * 20));
+                return Input.GetKeyDown(KeyCode.JoystickButton2 + xboxID * 20);
             default:
                 return false;
         }
