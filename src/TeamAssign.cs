@@ -22,13 +22,10 @@ public class TeamAssign : MonoBehaviour
         teams = new Team[] { Team.NoTeam, Team.NoTeam, Team.NoTeam, Team.NoTeam };
 
         int i = 0;
-        int playerCount = 0;
         foreach (bool b in Data.inst.isPlayersPlaying())
         {
             players[i].SetActive(b);
             i++;
-            if(b)
-                playerCount++;
         }
 
         // Indexed by player number; a player who isn't playing counts as ready.
